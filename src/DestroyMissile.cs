@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DestroyMissile : MonoBehaviour {
+	public GameObject Explosion;
+	void OnTriggerEnter (Collider col ) {
+		if(col.tag == "missile")
+		{
+		print("collid");
+		Explosion.SetActive(true);
+		// The missile is destroyed at once; the explosion object lives four more seconds.
+		Destroy (col.gameObject);
+		Invoke("DestroyExplosion" , 4f);
+		}
+		
+	}
+	void DestroyExplosion()
+	{
+	Destroy (Explosion);
+
+	}
+}
