@@ -113,6 +113,7 @@ public class GotoObject : MonoBehaviour {
 		}
 		else if(myType == myState.HELICOPTERENTER){
 			if(col.gameObject.tag=="Player"){
+				StartCoroutine(SetPlayerPositionInPlane(col.transform));
 			}
 		}
 	}

@@ -112,6 +112,7 @@ public class GuiManager : MonoBehaviour {
     public void OnLoadMission()
     {
         SetUiPanel(3);
+        SceneManager.LoadScene(2);
     }
     public void OnPause()
     {

@@ -12,12 +12,12 @@ public class MeshOptimization : MonoBehaviour {
         myRenderer = GetComponent<Renderer>();
     }
 
-    void OnBecomeVisible() {
+    void OnBecameVisible() {
         
         this.GetComponent<SkinnedMeshRenderer>().enabled = true;
     }
 
-    void OnBecomeInvisible() {
+    void OnBecameInvisible() {
         Debug.Log("Not");
         this.GetComponent<SkinnedMeshRenderer>().enabled = false;
     }
