@@ -7,7 +7,7 @@ public class DestroyMissile : MonoBehaviour {
 		{
 		print("collid");
 		Explosion.SetActive(true);
-		// The missile is destroyed at once; the explosion object lives four more seconds.
+		// The missile is destroyed at once; the explosion shows four more seconds, then hides for the next missile.
 		Destroy (col.gameObject);
 		Invoke("DestroyExplosion" , 4f);
 		}
@@ -15,7 +15,7 @@ public class DestroyMissile : MonoBehaviour {
 	}
 	void DestroyExplosion()
 	{
-	Destroy (Explosion);
+	Explosion.SetActive(false);
 
 	}
 }

@@ -42,8 +42,7 @@ public class GotoObject : MonoBehaviour {
 			// The indicator shows for any collider in the trigger, not only the player.
 			GuiManager.instance.bombDiffuseIndicator.transform.parent.gameObject.SetActive(true);
 			if(col.gameObject.tag=="Player"){
-				// This branch repeats every frame the player stays, so the milestone or the Invoke
-				// can fire more than once.
+				// This branch repeats every frame the player stays; a planted mine is queued only once.
 				if(diffuseTime<0){
 					if(isDiffuseBomb){
 						rootObject.SetActive(false);
@@ -53,7 +52,8 @@ public class GotoObject : MonoBehaviour {
 					}
 					else{
 						GuiManager.instance.bombDiffuseIndicator.transform.parent.transform.Find("Text").GetComponent<Text>().text = "Move Away! Bomb will Blast in 20 Sec";	
-						Invoke("DestroyMine",20f);
+						if(!IsInvoking("DestroyMine"))
+							Invoke("DestroyMine",20f);
 						// Planting the bomb in level 16 releases the level 17 enemy group.
 						if(LevelManager.instance.currentLevel ==16){
 							ExtraLevelScenario.instance.level_17_Enimies.SetActive(true);

@@ -83,8 +83,8 @@ public class GuiManager : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        // Back only quits from scene 0 while the first panel is showing.
-        if (SceneManager.GetActiveScene().buildIndex == 0 && Input.GetKeyDown(KeyCode.Escape) && uiPanels[0].activeSelf){
+        // Back only quits from the menu (scene 1) while the first panel is showing.
+        if (SceneManager.GetActiveScene().buildIndex == 1 && Input.GetKeyDown(KeyCode.Escape) && uiPanels[0].activeSelf){
             Application.Quit();
         }
     }

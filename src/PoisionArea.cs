@@ -13,8 +13,9 @@ public class PoisionArea : MonoBehaviour {
 		{
 			isInPosionArea = true;
 		// The first tick comes five seconds after entering; each tick reschedules itself while the
-		// flag holds.
-		Invoke("ApplyDamage",5f);
+		// flag holds. Entering again while the ticks run keeps the one chain.
+		if(!IsInvoking("ApplyDamage"))
+			Invoke("ApplyDamage",5f);
 		}
 		else{
 			// Any other collider entering clears the flag and stops the ticks.

@@ -39,6 +39,6 @@ public class ShareAndRate : MonoBehaviour
 	public void RateUs()
 	{
 		// The market scheme opens the store app directly, not a browser.
-		Application.OpenURL ("market://details?id=YOUR_ID");
+		Application.OpenURL ("market://details?id=com.examplestudio.commando");
 	}
 }

@@ -13,9 +13,9 @@ public class lightScript : MonoBehaviour {
 	}
 	void  Update (){
 		if(Impact){ 
-			// Subtracts Sqr*0.0001/deltaTime per frame, about 0.29 at 60 fps. The object is
-			// destroyed at zero.
-			gameObject.GetComponent<Light>().intensity = gameObject.GetComponent<Light>().intensity-1/Time.deltaTime * Sqr * 0.0001f;
+			// Subtracts Sqr*0.36 per second at any frame rate, about 0.29 a frame at 60 fps. The
+			// object is destroyed at zero.
+			gameObject.GetComponent<Light>().intensity = gameObject.GetComponent<Light>().intensity-3600*Time.deltaTime * Sqr * 0.0001f;
 			if(gameObject.GetComponent<Light>().intensity <=0){
 				Destroy(gameObject);
 			}

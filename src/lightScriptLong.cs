@@ -13,9 +13,9 @@ public class lightScriptLong : MonoBehaviour {
 	}
 	void  Update (){
 		if(Impact){ 
-			// Subtracts Sqr*0.00005/deltaTime per frame, about 0.075 at 60 fps, so this light
-			// fades more slowly.
-			gameObject.GetComponent<Light>().intensity = gameObject.GetComponent<Light>().intensity-1/Time.deltaTime * Sqr * 0.00005f;
+			// Subtracts Sqr*0.18 per second at any frame rate, about 0.075 a frame at 60 fps, so
+			// this light fades more slowly.
+			gameObject.GetComponent<Light>().intensity = gameObject.GetComponent<Light>().intensity-3600*Time.deltaTime * Sqr * 0.00005f;
 			if(gameObject.GetComponent<Light>().intensity <=0){
 				Destroy(gameObject);
 			}

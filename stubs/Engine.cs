@@ -153,7 +153,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Call(methodName, null));
+		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Call(methodName, null), methodName);
+		public bool IsInvoking(string methodName) => Engine.Invoking(this, methodName);
 		public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
 		public static void print(object message) => Debug.Log(message);
 
@@ -177,7 +178,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		class Wait { public float due; public int frame; public bool endOfFrame; public Object owner; public Action act; }
+		class Wait { public float due; public int frame; public bool endOfFrame; public Object owner; public Action act; public string invoke; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Wait> waits = new List<Wait>();
@@ -248,8 +249,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void After(float time, Object owner, Action act) =>
-			waits.Add(new Wait { due = Time.time + time, frame = frame + 1, owner = owner, act = act });
+		internal static void After(float time, Object owner, Action act, string invoke = null) =>
+			waits.Add(new Wait { due = Time.time + time, frame = frame + 1, owner = owner, act = act, invoke = invoke });
+
+		internal static bool Invoking(Object owner, string invoke) => waits.Any(w => ReferenceEquals(w.owner, owner) && w.invoke == invoke);
 
 		// Runs a coroutine to its next yield and keeps it waiting for what it yielded.
 		internal static void Run(MonoBehaviour owner, IEnumerator routine)

@@ -11,8 +11,8 @@ public class EffectTests : GameTest
 		var glow = Scenes.New<Light>("Glow");
 		glow.gameObject.AddComponent<lightScriptLong>();
 		Engine.Step(0.02f);
-		Assert.Equal(7 - 49 * 0.0001f / 0.02f, flash.intensity, 4);
-		Assert.Equal(5 - 25 * 0.00005f / 0.02f, glow.intensity, 4);
+		Assert.Equal(7 - 49 * 0.36f * 0.02f, flash.intensity, 4);
+		Assert.Equal(5 - 25 * 0.18f * 0.02f, glow.intensity, 4);
 		Run(0.6f, 0.02f);
 		Assert.True(flash == null && glow != null);
 		Run(1.2f, 0.02f);

@@ -13,6 +13,7 @@ public class HazardTests : GameTest
 		Assert.Equal(100f, Player.hitPoints);
 		Run(0.2f);
 		Assert.Equal(80f, Player.hitPoints);
+		poison.gameObject.SendMessage("OnTriggerEnter", PlayerCollider);
 		Run(5);
 		Assert.Equal(60f, Player.hitPoints);
 		Scenes.New<SafeArea>("Safe").gameObject.SendMessage("OnTriggerEnter", PlayerCollider);
@@ -42,6 +43,10 @@ public class HazardTests : GameTest
 		Run(1.7f);
 		Assert.True(shield.Explosion != null);
 		Run(0.3f);
-		Assert.True(shield.Explosion == null);
+		Assert.False(shield.Explosion && shield.Explosion.activeSelf);
+		missile = Scenes.New<BoxCollider>("Missile");
+		missile.tag = "missile";
+		shield.gameObject.SendMessage("OnTriggerEnter", missile);
+		Assert.True(missile == null && shield.Explosion && shield.Explosion.activeSelf);
 	}
 }

@@ -99,10 +99,10 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void EscapeQuitsFromSceneZeroOnlyOnTheFirstPanel()
+	public void EscapeQuitsFromTheMenuOnlyOnTheFirstPanel()
 	{
-		Scenes.Menu();
-		Engine.Step(0.02f);
+		Scenes.Open(1);
+		Gui.OnStart();
 		Engine.Press(KeyCode.Escape);
 		Engine.Step(0.02f);
 		Assert.False(Application.quitCalled);

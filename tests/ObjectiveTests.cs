@@ -106,13 +106,17 @@ public class ObjectiveTests : GameTest
 		var (bomb, _, mine) = Bomb(false);
 		mine.explosionDamage = 30;
 		mine.transform.position = new Vector3(0, 0, 15);
+		LevelManager.instance.mileStones[2] = 2;
 		for (int i = 0; i < 300 && BombText.text != "Move Away! Bomb will Blast in 20 Sec"; i++) Stay(bomb, 0.1f);
+		Stay(bomb, 1);
 		bomb.gameObject.SendMessage("OnTriggerExit", PlayerCollider);
 		Assert.True(extra.level_17_Enimies.activeSelf);
-		Run(19.8f);
+		Run(18.8f);
 		Assert.False(mine.detonated);
 		Run(0.3f);
-		Assert.Equal((20f, true, 70f, 6), (mine.GetComponent<SphereCollider>().radius, mine.detonated, Player.hitPoints, Panel()));
+		Assert.Equal((20f, true, 70f, 4, 1), (mine.GetComponent<SphereCollider>().radius, mine.detonated, Player.hitPoints, Panel(), LevelManager.instance.mileStones[2]));
+		Run(1);
+		Assert.Equal((70f, 1), (Player.hitPoints, LevelManager.instance.mileStones[2]));
 	}
 
 	[Fact]
