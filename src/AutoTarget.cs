@@ -17,7 +17,7 @@ public class AutoTarget : MonoBehaviour {
 	public GameObject currentTarget;
 	public Vector2 offsetValues;
 
-	private Vector3 viewportPoint;
+	private Vector3 screenPoint;
 
 	public float y_Offset=50f;
 
@@ -28,10 +28,10 @@ public class AutoTarget : MonoBehaviour {
 	//Initialization
 	void Start () {
 		targetPointer = GetComponent<Image>();
-		// viewportPoint is still zero here, so the pointer starts clamped to the left edge at
+		// screenPoint is still zero here, so the pointer starts clamped to the left edge at
 		// mid-height.
-		viewportPoint = new Vector3(Mathf.Clamp(viewportPoint.x, offsetValues.x, Screen.width - offsetValues.x), Mathf.Clamp(Screen.height/2, offsetValues.y, Screen.height - offsetValues.y), viewportPoint.z);
-		targetPointer.transform.position = viewportPoint;
+		screenPoint = new Vector3(Mathf.Clamp(screenPoint.x, offsetValues.x, Screen.width - offsetValues.x), Mathf.Clamp(Screen.height/2, offsetValues.y, Screen.height - offsetValues.y), screenPoint.z);
+		targetPointer.transform.position = screenPoint;
 		targetPointer.sprite = arrowPointer;
 		StartCoroutine(AutoTargetObject());
 
@@ -58,19 +58,19 @@ public class AutoTarget : MonoBehaviour {
 
 				targetPointer.enabled = true;
 		
-				viewportPoint = Camera.main.WorldToScreenPoint(currentTarget.transform.position);
+				screenPoint = Camera.main.WorldToScreenPoint(currentTarget.transform.position);
 				// Clamped so the pointer never leaves the screen, e.g. width 1280 with offset.x 40
 				// keeps x in 40..1240.
-				viewportPoint = new Vector3(Mathf.Clamp(viewportPoint.x, offsetValues.x, Screen.width - offsetValues.x), Mathf.Clamp(viewportPoint.y+y_Offset, offsetValues.y, Screen.height - offsetValues.y), viewportPoint.z);
-				targetPointer.transform.position = viewportPoint;
+				screenPoint = new Vector3(Mathf.Clamp(screenPoint.x, offsetValues.x, Screen.width - offsetValues.x), Mathf.Clamp(screenPoint.y+y_Offset, offsetValues.y, Screen.height - offsetValues.y), screenPoint.z);
+				targetPointer.transform.position = screenPoint;
 
 				// Within 250 px of either clamped edge the arrow is shown and flipped toward that
 				// edge; elsewhere the square is used.
-				if(viewportPoint.x < offsetValues.x+250f || viewportPoint.x>(Screen.width - offsetValues.x)-250f){
+				if(screenPoint.x < offsetValues.x+250f || screenPoint.x>(Screen.width - offsetValues.x)-250f){
 					targetPointer.sprite=arrowPointer;
-					if(viewportPoint.x >offsetValues.x+250f)
+					if(screenPoint.x >offsetValues.x+250f)
 						targetPointer.rectTransform.localScale=new Vector3(-1,1,1);
-					if(viewportPoint.x < (Screen.width - offsetValues.x)-250f)
+					if(screenPoint.x < (Screen.width - offsetValues.x)-250f)
 						targetPointer.rectTransform.localScale=new Vector3(1,1,1);
 				}
 				else{
